@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading;
 using System.Windows;
 using Telegram.Bot;
-using Telegram.Bot.Types.InputFiles;
 using ClosedXML.Excel;
 
 namespace Admin_v2
@@ -89,7 +88,7 @@ namespace Admin_v2
                 string tempPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "report.xlsx");
                 var bot = new TelegramBotClient("<telegram-bot-token>");
                 using var stream = File.OpenRead(tempPath);
-                var message = await bot.SendDocumentAsync("<telegram-chat-id>", new InputOnlineFile(stream, "report.xlsx"), caption: _group + "\n" + _dStart.ToShortDateString() + " - " + _dEnd.ToShortDateString() + "\nTarihleri arası rapor");
+                var message = await bot.SendDocument("<telegram-chat-id>", Telegram.Bot.Types.InputFile.FromStream(stream, "report.xlsx"), caption: _group + "\n" + _dStart.ToShortDateString() + " - " + _dEnd.ToShortDateString() + "\nTarihleri arası rapor");
             }
         }
     }
