@@ -948,13 +948,13 @@ namespace Admin_v2
 
             LoadCurrency();
 
-            LoadGroups();
-
-            LiveDevicePanel(null, null);
-
             LoadCameraDefaults();
 
             LoadNotes();
+
+            LoadGroups();
+
+            LiveDevicePanel(null, null);
 
             EndDate.Text = DateTime.Now.ToString("dd.MM.yyyy");
             StartDate.Text = DateTime.Now.AddMonths(-1).ToString();
@@ -1183,6 +1183,13 @@ namespace Admin_v2
                     buttonUpdate.VerticalAlignment = VerticalAlignment.Center;
 
                     buttonUpdate.Margin = new Thickness(2, 2, 2, 2);
+
+                    buttonUpdate.Name = "Detail_" + row["iID"].ToString();
+                    buttonUpdate.Content = row["sDevice"].ToString();
+                    buttonUpdate.Click += Detail_Click;
+
+                    Grid.SetRow(buttonUpdate, 0);
+                    grid.Children.Add(buttonUpdate);
 
                     Border border = new Border();
 
@@ -2191,6 +2198,13 @@ namespace Admin_v2
                     buttonUpdate.VerticalAlignment = VerticalAlignment.Center;
 
                     buttonUpdate.Margin = new Thickness(2, 2, 2, 2);
+
+                    buttonUpdate.Name = "Detail_" + row["iID"].ToString();
+                    buttonUpdate.Content = row["sDevice"].ToString();
+                    buttonUpdate.Click += Detail_Click;
+
+                    Grid.SetRow(buttonUpdate, 0);
+                    grid.Children.Add(buttonUpdate);
 
                     Border border = new Border();
 
