@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -18,6 +19,7 @@ namespace Admin_v2
         DateTime _dStart;
         DateTime _dEnd;
         string _group;
+        string tempPath;
         public Excel(DataTable dt, DateTime start, DateTime end, string group)
         {
             InitializeComponent();
@@ -41,7 +43,7 @@ namespace Admin_v2
             ws.Columns().AdjustToContents();
             ws.Style.Alignment.Horizontal = XLAlignmentHorizontalValues.Center;
             ws.Style.Alignment.Vertical = XLAlignmentVerticalValues.Center;
-            string tempPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "report.xlsx");
+            tempPath = Path.Combine(Directory.CreateTempSubdirectory().FullName, "report.xlsx");
             
             wb.SaveAs(tempPath);
             Thread t = new Thread(new ThreadStart(() =>
@@ -70,7 +72,6 @@ namespace Admin_v2
 
         private void OpenExcel(object sender, RoutedEventArgs e)
         {
-            string tempPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "report.xlsx");
             try
             {
                 Process.Start(new ProcessStartInfo(tempPath) { UseShellExecute = true });
@@ -85,9 +86,8 @@ namespace Admin_v2
         {
             if (wb != null)
             {
-                string tempPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "report.xlsx");
-                var bot = new TelegramBotClient("<telegram-bot-token>");
-                using var stream = File.OpenRead(tempPath);
+                var bot = new TelegramBotClient(ConfigurationManager.AppSettings["TelegramBotToken"]);
+                using var stream = new FileStream(tempPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 var message = await bot.SendDocument("<telegram-chat-id>", Telegram.Bot.Types.InputFile.FromStream(stream, "report.xlsx"), caption: _group + "\n" + _dStart.ToShortDateString() + " - " + _dEnd.ToShortDateString() + "\nTarihleri arası rapor");
             }
         }

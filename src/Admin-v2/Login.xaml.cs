@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows;
@@ -11,7 +12,7 @@ namespace Admin_v2
     /// </summary>
     public partial class Login : Window
     {
-        public string sConnection = "Data Source=203.0.113.10;Initial Catalog=<database>;User ID=<db-user>;Password=<db-password>;";
+        public string sConnection = ConfigurationManager.ConnectionStrings["booth_db"].ConnectionString;
         public Login()
         {
             InitializeComponent();

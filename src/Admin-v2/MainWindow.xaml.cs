@@ -7,6 +7,7 @@ using HandyControl.Controls;
 using Microsoft.Win32;
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -39,12 +40,9 @@ namespace Admin_v2
         private int _userId;
 
         public string sConnection
-            = "Data Source=203.0.113.10;" +
-            "Initial Catalog=booth_db;" +
-            "User ID=booth_user;" +
-            "Password=<DB_PASSWORD>;";
+            = ConfigurationManager.ConnectionStrings["booth_db"].ConnectionString;
 
-        public DataTable dt_deviceInfo_all;
+        public DataTable dt_deviceInfo_all = new DataTable();
         public DataTable dt_deviceInfo_selected;
         public DataTable dt_groups;
         public DataTable dt_countries;
@@ -2009,7 +2007,10 @@ namespace Admin_v2
                                     if (Convert.ToInt32(myCommand.Parameters["@iResult"].Value) > 0)
                                         MessageBox.Show(row["sDevice"].ToString() + " için ayarlar kaydedildi.", "Onay", MessageBoxButton.OK, MessageBoxImage.Information);
                                     else
+                                    {
                                         MessageBox.Show(row["sDevice"].ToString() + " için bilgileri kaydedilemedi, lütfen tekrar deneyin.", "Onay", MessageBoxButton.OK, MessageBoxImage.Error);
+                                        return;
+                                    }
 
                                     UpdateGroup(GroupListChange.SelectedItem.ToString());
                                     UpdateCountries(Convert.ToInt32(row["iID"].ToString()));
