@@ -1172,22 +1172,22 @@ namespace Admin_v2
                     grid.Children.Add(blockVersion);
 
 
-                    Button buttonUpdate = new Button();
+                    Button buttonDetail = new Button();
 
-                    buttonUpdate.Width = 100;
-                    buttonUpdate.Height = 35;
+                    buttonDetail.Width = 100;
+                    buttonDetail.Height = 35;
 
-                    buttonUpdate.HorizontalAlignment = HorizontalAlignment.Center;
-                    buttonUpdate.VerticalAlignment = VerticalAlignment.Center;
+                    buttonDetail.HorizontalAlignment = HorizontalAlignment.Center;
+                    buttonDetail.VerticalAlignment = VerticalAlignment.Center;
 
-                    buttonUpdate.Margin = new Thickness(2, 2, 2, 2);
+                    buttonDetail.Margin = new Thickness(2, 2, 2, 2);
 
-                    buttonUpdate.Name = "Detail_" + row["iID"].ToString();
-                    buttonUpdate.Content = row["sDevice"].ToString();
-                    buttonUpdate.Click += Detail_Click;
+                    buttonDetail.Name = "Detail_" + row["iID"].ToString();
+                    buttonDetail.Content = row["sDevice"].ToString();
+                    buttonDetail.Click += Detail_Click;
 
-                    Grid.SetRow(buttonUpdate, 0);
-                    grid.Children.Add(buttonUpdate);
+                    Grid.SetRow(buttonDetail, 0);
+                    grid.Children.Add(buttonDetail);
 
                     Border border = new Border();
 
@@ -2190,22 +2190,22 @@ namespace Admin_v2
                     grid.Children.Add(blockVersion);
 
 
-                    Button buttonUpdate = new Button();
+                    Button buttonDetail = new Button();
 
-                    buttonUpdate.Width = 100;
-                    buttonUpdate.Height = 35;
+                    buttonDetail.Width = 100;
+                    buttonDetail.Height = 35;
 
-                    buttonUpdate.HorizontalAlignment = HorizontalAlignment.Center;
-                    buttonUpdate.VerticalAlignment = VerticalAlignment.Center;
+                    buttonDetail.HorizontalAlignment = HorizontalAlignment.Center;
+                    buttonDetail.VerticalAlignment = VerticalAlignment.Center;
 
-                    buttonUpdate.Margin = new Thickness(2, 2, 2, 2);
+                    buttonDetail.Margin = new Thickness(2, 2, 2, 2);
 
-                    buttonUpdate.Name = "Detail_" + row["iID"].ToString();
-                    buttonUpdate.Content = row["sDevice"].ToString();
-                    buttonUpdate.Click += Detail_Click;
+                    buttonDetail.Name = "Detail_" + row["iID"].ToString();
+                    buttonDetail.Content = row["sDevice"].ToString();
+                    buttonDetail.Click += Detail_Click;
 
-                    Grid.SetRow(buttonUpdate, 0);
-                    grid.Children.Add(buttonUpdate);
+                    Grid.SetRow(buttonDetail, 0);
+                    grid.Children.Add(buttonDetail);
 
                     Border border = new Border();
 
