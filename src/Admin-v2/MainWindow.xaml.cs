@@ -2241,7 +2241,7 @@ namespace Admin_v2
             }
         }
 
-        private void CheckBox_Checked(object sender, RoutedEventArgs e)
+        private void SelectAllCountries_Checked(object sender, RoutedEventArgs e)
         {
             foreach (DataRow row in dt_countryPrices.Rows)
             {
@@ -2250,7 +2250,7 @@ namespace Admin_v2
             }
         }
 
-        private void CheckBox_Unchecked(object sender, RoutedEventArgs e)
+        private void SelectAllCountries_Unchecked(object sender, RoutedEventArgs e)
         {
             foreach (DataRow row in dt_countryPrices.Rows)
             {
@@ -2259,7 +2259,7 @@ namespace Admin_v2
             }
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void ApplyBio1PaperPriceToSelected(object sender, RoutedEventArgs e)
         {
             foreach (DataRow row in dt_countryPrices.Rows)
             {
@@ -2271,7 +2271,7 @@ namespace Admin_v2
             }
         }
 
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void ApplyBio2PaperPriceToSelected(object sender, RoutedEventArgs e)
         {
             foreach (DataRow row in dt_countryPrices.Rows)
             {
@@ -2283,7 +2283,7 @@ namespace Admin_v2
             }
         }
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private void ApplyBio3PaperPriceToSelected(object sender, RoutedEventArgs e)
         {
             foreach (DataRow row in dt_countryPrices.Rows)
             {
