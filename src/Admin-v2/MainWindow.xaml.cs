@@ -2030,9 +2030,9 @@ namespace Admin_v2
 
         private void RestartClick(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult Restart = MessageBox.Show(dt_deviceInfo_selected.Rows[0]["sDevice"].ToString() + " için yeniden başlatmayı onaylıyor musun?", "Onay", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            MessageBoxResult Confirmation = MessageBox.Show(dt_deviceInfo_selected.Rows[0]["sDevice"].ToString() + " için yeniden başlatmayı onaylıyor musun?", "Onay", MessageBoxButton.YesNo, MessageBoxImage.Question);
 
-            if (Restart.ToString().Equals("Yes"))
+            if (Confirmation == MessageBoxResult.Yes)
             {
                 using (SqlConnection myConnection = new SqlConnection(sConnection))
                 {
@@ -2058,9 +2058,9 @@ namespace Admin_v2
 
         private void ExeRestartClick(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult Restart = MessageBox.Show(dt_deviceInfo_selected.Rows[0]["sDevice"].ToString() + " için exeyi yeniden başlatmayı onaylıyor musun?", "Onay", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            MessageBoxResult Confirmation = MessageBox.Show(dt_deviceInfo_selected.Rows[0]["sDevice"].ToString() + " için exeyi yeniden başlatmayı onaylıyor musun?", "Onay", MessageBoxButton.YesNo, MessageBoxImage.Question);
 
-            if (Restart.ToString().Equals("Yes"))
+            if (Confirmation == MessageBoxResult.Yes)
             {
                 using (SqlConnection myConnection = new SqlConnection(sConnection))
                 {
