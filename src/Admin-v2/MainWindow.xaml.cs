@@ -690,14 +690,14 @@ namespace Admin_v2
 
             foreach (DataRow row in dt_countryPrices.Rows)
             {
-                foreach (DataRow row1 in dt_selectedCountries.Rows)
+                foreach (DataRow selectedRow in dt_selectedCountries.Rows)
                 {
-                    if (row["Country"].ToString() == row1["Country"].ToString())
+                    if (row["Country"].ToString() == selectedRow["Country"].ToString())
                     {
                         row[0] = true;
-                        row[2] = row1[2];
-                        row[3] = row1[3];
-                        row[4] = row1[4];
+                        row[2] = selectedRow[2];
+                        row[3] = selectedRow[3];
+                        row[4] = selectedRow[4];
                     }
                 }
             }
@@ -1214,13 +1214,13 @@ namespace Admin_v2
         {
             Grid grid = (Grid)sender;
 
-            string name = grid.Name.Split('_')[1];
+            string deviceId = grid.Name.Split('_')[1];
 
             string anydeskid = string.Empty;
 
             foreach (DataRow row in dt_deviceInfo_all.Rows)
             {
-                if (row["iID"].ToString().Equals(name))
+                if (row["iID"].ToString().Equals(deviceId))
                     anydeskid = row["sAnydesk"].ToString();
             }
 
@@ -1248,11 +1248,11 @@ namespace Admin_v2
         {
             Button button = (Button)sender;
 
-            string number = button.Name.Split('_')[1];
+            string deviceId = button.Name.Split('_')[1];
 
             foreach (DataRow row in dt_deviceInfo_all.Rows)
             {
-                if (row["iID"].ToString().Equals(number))
+                if (row["iID"].ToString().Equals(deviceId))
                 {
                     Detail detail = new Detail(row, this.dt_deviceInfo_all);
                     detail.ShowDialog();
