@@ -88,7 +88,7 @@ namespace Admin_v2
             {
                 var bot = new TelegramBotClient(ConfigurationManager.AppSettings["TelegramBotToken"]);
                 using var stream = new FileStream(tempPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                var message = await bot.SendDocument("<telegram-chat-id>", Telegram.Bot.Types.InputFile.FromStream(stream, "report.xlsx"), caption: _group + "\n" + _dStart.ToShortDateString() + " - " + _dEnd.ToShortDateString() + "\nTarihleri arası rapor");
+                await bot.SendDocument("<telegram-chat-id>", Telegram.Bot.Types.InputFile.FromStream(stream, "report.xlsx"), caption: _group + "\n" + _dStart.ToShortDateString() + " - " + _dEnd.ToShortDateString() + "\nTarihleri arası rapor");
             }
         }
     }
